@@ -11,7 +11,7 @@ public class TextureSelector : MonoBehaviour {
 		gameObject.renderer.material.mainTexture = textures[Random.Range(0,(textures.Length))];
 	}
 	
-	public void OnEnabled() {
+	public void OnEnable() {
 		gameObject.renderer.material.mainTexture = textures[Random.Range(0,(textures.Length))];
 	}
 }
