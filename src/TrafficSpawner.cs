@@ -40,18 +40,20 @@ public class TrafficSpawner : MonoBehaviour {
 			//if enoungh time has passed and we have permission to spawn
 			if(delay+lastSpawnTime < Time.timeSinceLevelLoad && stats.spawn) {
 				
+				//one lane roll for this spawn
+				int lane = Random.Range(0,3);
 				//choose 1 of 2 randomly
 				if(Random.Range(0,2) == 0) {
 					//randomly spawn 2
-					if(Random.Range(0,3) == 0) {
+					if(lane == 0) {
 						// Only the first spawnable object is used, and spawners must hold at least
 						// three lane points.
 						spawnableObjects[0].Spawn(spawners[0].transform.position, spawners[0].transform.rotation);
 						spawnableObjects[0].Spawn(spawners[1].transform.position, spawners[1].transform.rotation);
-					} else if(Random.Range(0,3) == 1) {
+					} else if(lane == 1) {
 						spawnableObjects[0].Spawn(spawners[2].transform.position, spawners[2].transform.rotation);
 						spawnableObjects[0].Spawn(spawners[1].transform.position, spawners[1].transform.rotation);
-					} else if(Random.Range(0,3)==2) {
+					} else if(lane==2) {
 						spawnableObjects[0].Spawn(spawners[0].transform.position, spawners[0].transform.rotation);
 						spawnableObjects[0].Spawn(spawners[2].transform.position, spawners[2].transform.rotation);
 					}	
@@ -62,11 +64,11 @@ public class TrafficSpawner : MonoBehaviour {
 				} else if(Random.Range(0,2) == 1) {
 					
 					//random spawn 1
-					if(Random.Range(0,3) == 0) {
+					if(lane == 0) {
 						spawnableObjects[0].Spawn(spawners[0].transform.position, spawners[0].transform.rotation);
-					} else if(Random.Range(0,3) == 1) {
+					} else if(lane == 1) {
 						spawnableObjects[0].Spawn(spawners[1].transform.position, spawners[1].transform.rotation);
-					} else if(Random.Range(0,3) == 2) {
+					} else if(lane == 2) {
 						spawnableObjects[0].Spawn(spawners[2].transform.position, spawners[2].transform.rotation);
 					}
 					lastSpawnTime = Time.timeSinceLevelLoad;
@@ -75,13 +77,13 @@ public class TrafficSpawner : MonoBehaviour {
 					
 					//spawn the second pattern
 					//randomly spawn 2
-					if(Random.Range(0,3) == 0) {
+					if(lane == 0) {
 						spawnableObjects[0].Spawn(spawners[0].transform.position, spawners[0].transform.rotation);
 						spawnableObjects[0].Spawn(spawners[1].transform.position, spawners[1].transform.rotation);
-					} else if(Random.Range(0,3) == 1) {
+					} else if(lane == 1) {
 						spawnableObjects[0].Spawn(spawners[2].transform.position, spawners[2].transform.rotation);
 						spawnableObjects[0].Spawn(spawners[1].transform.position, spawners[1].transform.rotation);
-					} else if(Random.Range(0,3)==2) {
+					} else if(lane==2) {
 						spawnableObjects[0].Spawn(spawners[0].transform.position, spawners[0].transform.rotation);
 						spawnableObjects[0].Spawn(spawners[2].transform.position, spawners[2].transform.rotation);
 					}	

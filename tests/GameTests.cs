@@ -122,13 +122,13 @@ public class GameTests {
 		Communicator.GetInstance().playerSpeed = 5;
 		Program.BuildLevel();
 		int cars = 0;
-		float lastSpawn = -10;
+		float lastSpawn = -1;
 		for(int frame = 0; frame < 900; frame++) {
 			Program.Frame();
 			int now = Program.Cars().Count;
 			if(now > cars) {
 				Assert.True(now - cars <= 2);
-				Assert.True(Time.timeSinceLevelLoad - lastSpawn >= 3.2f);
+				Assert.InRange(Time.timeSinceLevelLoad - lastSpawn, 3.2f, 3.9f);
 				lastSpawn = Time.timeSinceLevelLoad;
 				cars = now;
 			}
