@@ -122,6 +122,7 @@ public class GameTests {
 		Communicator.GetInstance().playerSpeed = 5;
 		Program.BuildLevel();
 		int cars = 0;
+		//the first delay is 1 s shorter
 		float lastSpawn = -1;
 		for(int frame = 0; frame < 900; frame++) {
 			Program.Frame();
