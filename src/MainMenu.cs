@@ -41,8 +41,8 @@ public class MainMenu : MonoBehaviour {
 		rate.pixelInset = new Rect(0,0,Screen.width/3.556f,Screen.height/19.2f);
 		more.pixelInset = new Rect(0,0,Screen.width/3.556f,Screen.height/19.2f);
 		// Width is used for both sides so these buttons stay square.
-		leader.pixelInset = new Rect(0,0,Screen.width/(10),Screen.width/(10));
-		google.pixelInset = new Rect(0,0,Screen.width/(10),Screen.width/(10));
+		leader.pixelInset = new Rect(0,0,Screen.width/10,Screen.width/10);
+		google.pixelInset = new Rect(0,0,Screen.width/10,Screen.width/10);
 		graphicsLow.pixelInset = new Rect(0,0,Screen.width/3.556f,Screen.height/19.2f);
 		graphicsHigh.pixelInset = new Rect(0,0,Screen.width/3.556f,Screen.height/19.2f);
 		graphicsText.fontSize = Mathf.RoundToInt(Screen.width/17.78f);

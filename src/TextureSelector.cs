@@ -8,10 +8,10 @@ public class TextureSelector : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Integer Random.Range excludes the upper bound, so every index is possible.
-		gameObject.renderer.material.mainTexture = textures[Random.Range(0,(textures.Length))];
+		gameObject.renderer.material.mainTexture = textures[Random.Range(0,textures.Length)];
 	}
 	
 	public void OnEnable() {
-		gameObject.renderer.material.mainTexture = textures[Random.Range(0,(textures.Length))];
+		gameObject.renderer.material.mainTexture = textures[Random.Range(0,textures.Length)];
 	}
 }
